@@ -1,0 +1,9 @@
+using System;
+
+namespace ZenbeRel.User.WIN.Client
+{
+	public interface IOmniUser : IDisposable
+	{
+		string[] ProcessData(string l, int mode);
+	}
+}

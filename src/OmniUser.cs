@@ -1,0 +1,275 @@
+using System;
+using System.Collections.Generic;
+using System.ServiceModel;
+using ZenbeRel.User.WIN.Client.OmniGeneralService;
+using ZenbeRel.User.WIN.Client.OmniUserService;
+using System.Linq;
+using System.Security.Cryptography;
+using System.IO;
+using Microsoft.Win32;
+
+namespace ZenbeRel.User.WIN.Client
+{
+	public class OmniUser:IOmniUser,IDisposable 
+	{
+		public OmniUser() {     }
+		public OmniUser(Int32 version, string s1, string s2)
+		{
+			_version = version;
+			_key = s1;
+			_piv = s2;
+		}
+
+		#region IDisposable Implementation
+
+		private bool disposed = false;
+
+		protected virtual void Dispose(bool disposing)
+		{
+			if (disposed)
+				return;
+
+			disposed = true;
+		}
+
+		~OmniUser()
+		{
+			Dispose(false);
+		}
+
+		public void Dispose()
+		{
+			Dispose(true);
+			System.GC.SuppressFinalize(this);
+		}
+
+		#endregion
+
+		Int32 _version = -1;
+
+		string _key;
+		string _piv;
+
+		public IList<string> Errors { get; private set; }
+		public IList<Int32> ErrorCodes { get; private set; }
+
+		static string m_explorerDir;
+		static string GetPathFromRegistry(string name)
+		{
+			string s = name;
+			string ver = (string)Registry.LocalMachine.OpenSubKey(s).GetValue("CurVer");
+			s = s + "\\" + ver;
+
+			string path = (string)Registry.LocalMachine.OpenSubKey(s).GetValue("Path");
+
+			if (path != null && path.Length > 0)
+			{
+				if (path.Substring(path.Length - 1).CompareTo("\\") != 0)
+				{
+					path = path + '\\';
+				}
+			}
+			return path;
+		}
+
+
+
+		string getUTest()
+		{
+			ZenbeRel.User.WIN.Client.Properties.Settings c = new ZenbeRel.User.WIN.Client.Properties.Settings();
+			return string.Format("{0}{1}", c.omni.ToLower(), c.web.ToLower());
+		}
+		string getTest()
+		{
+			ZenbeRel.User.WIN.Client.Properties.Settings c = new ZenbeRel.User.WIN.Client.Properties.Settings();
+			return string.Format("{0}{1}{2}{3:D}", c.SLE, c.SDS, c.HCS, DateTime.Today.Year);
+
+		}
+		string decryptIt(string toDecrypt)
+		{
+			byte[] data = Convert.FromBase64String(toDecrypt);
+			byte[] _key = System.Text.Encoding.ASCII.GetBytes(this._key);
+			byte[] _piv = System.Text.Encoding.ASCII.GetBytes(this._piv);
+
+			MemoryStream mStream = new MemoryStream(data.Length);
+			DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
+			CryptoStream cs = new CryptoStream(mStream, cryptoProvider.CreateDecryptor(_key, _piv), CryptoStreamMode.Read);
+
+			mStream.Write(data, 0, data.Length);
+			mStream.Position = 0;
+			// Read the stream back decrypted.
+			string decryptedFromStream = new StreamReader(cs).ReadToEnd();
+			cs.Close();
+
+			return decryptedFromStream;
+		}
+
+		string getPassport()
+		{
+			Errors = new List<string>();
+			ErrorCodes = new List<int>();
+
+			System.Text.Encoding encoding = System.Text.Encoding.ASCII;
+			string sPassport = string.Empty;
+
+			byte[] bPassport = null;
+			try
+			{
+				RegistryKey reg;
+				reg = Registry.CurrentUser.OpenSubKey(m_key);
+				bPassport = reg.GetValue("") as byte[];
+				if (bPassport != null && bPassport.Length > 0)
+				{
+					sPassport = encoding.GetString(bPassport);
+
+				}
+
+				return sPassport;
+			}
+			catch (Exception ex)
+			{
+				Errors.Add(ex.Message);
+				ErrorCodes.Add(-1);
+			}
+
+			return string.Empty;
+		}
+
+
+		string[] getAdressPoint(string l, string passport)
+		{
+			string[] ret = null;
+			OmniGeneralService.OmniGeneralClient client_AService = null;
+
+			string saied = string.Empty;
+
+
+			WSHttpBinding binding2;
+			System.ServiceModel.EndpointAddress addresses;
+
+			try
+			{
+				binding2 = new WSHttpBinding(SecurityMode.TransportWithMessageCredential);
+				binding2.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
+															  
+				binding2.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+				
+				binding2.Security.Mode = SecurityMode.TransportWithMessageCredential;
+				addresses = new System.ServiceModel.EndpointAddress("https://www.vendor-services.example/WCFServices/OmniGeneral.svc");
+				client_AService = new OmniGeneralService.OmniGeneralClient(binding2, addresses);
+
+
+				client_AService.ClientCredentials.UserName.UserName = l;
+				client_AService.ClientCredentials.UserName.Password = passport;
+
+				client_AService.Open();
+				saied = client_AService.GetData(_version);
+				if (client_AService.State == CommunicationState.Opened)
+				{
+					client_AService.Close();
+				}
+
+			}
+			catch (Exception ex)
+			{
+				Errors.Add(ex.Message);
+				ErrorCodes.Add(-2);
+				return ret;
+			}
+
+			if (string.IsNullOrEmpty(saied))
+			{
+				System.Text.StringBuilder message = new System.Text.StringBuilder("Update of the ZenbeRel Explorer is required.");
+				message.AppendLine("");
+				message.AppendLine("Visit www.vendor.example/updates.htm for more information");
+
+				Errors.Add(message.ToString());
+				ErrorCodes.Add(-100);
+				ret = new string[2];
+				ret[0] = "-100";
+				ret[1] = message.ToString();
+
+				return ret;
+			}
+
+			ret = new string[1];
+			ret[0] = decryptIt(saied);
+			return ret;
+		}
+
+		public string[] ProcessData(string l, int mode)
+		{
+			string[] ret = null;
+			string passport = getPassport();
+			OmniUserServiceClient client_SebenService = null;
+
+			ret = getAdressPoint(l, passport);
+
+			if (ret == null || ret.Count() != 1)
+				return ret;
+
+			////////////////  This is for HTTPS with TransportWithMessageCredential Options  /////////////
+			WSHttpBinding binding = null;
+			System.ServiceModel.EndpointAddress address = null;
+
+			try
+			{
+				binding = new WSHttpBinding(SecurityMode.TransportWithMessageCredential);
+				binding.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
+				binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+				binding.Security.Mode = SecurityMode.TransportWithMessageCredential;
+				address = new System.ServiceModel.EndpointAddress(ret[0]);
+				client_SebenService = new OmniUserServiceClient(binding, address);
+
+				client_SebenService.ClientCredentials.UserName.UserName = l;
+				client_SebenService.ClientCredentials.UserName.Password = passport;
+
+			}
+			catch (Exception ex)
+			{
+				Errors.Add(ex.Message);
+
+				ErrorCodes.Add(-2);
+				return ret;
+			}
+
+			////////////////  Finish  HTTPS with TransportWithMessageCredential Options  /////////////
+			if (client_SebenService == null)
+			{
+				Errors.Add("Null Client");
+				ErrorCodes.Add(-3);
+				return ret;
+			}
+
+			try
+			{
+				client_SebenService.Open();
+				ret = client_SebenService.ProcessData(l, passport, mode);
+				if (client_SebenService.State == CommunicationState.Opened)
+				{
+					client_SebenService.Close();
+				}
+			}
+			catch (Exception ex)
+			{
+				Errors.Add(ex.Message);
+
+				ErrorCodes.Add(-4);
+				return ret;
+			}
+			return ret;
+		}
+
+
+
+		private static void CheckRegistry()
+		{
+			m_explorerDir = GetPathFromRegistry(@"Software\ZenbeRel, Inc\ZenbeRel Explorer"); // This registry key should exist. 
+		}
+		#region Account Information
+
+		const string m_key = @"Software\ZenbeRel, Inc\Passport\";
+
+		#endregion
+	}
+}
