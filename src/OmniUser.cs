@@ -155,7 +155,7 @@ namespace ZenbeRel.User.WIN.Client
 				binding2.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
 				
 				binding2.Security.Mode = SecurityMode.TransportWithMessageCredential;
-				addresses = new System.ServiceModel.EndpointAddress("https://www.vendor-services.example/WCFServices/OmniGeneral.svc");
+				addresses = new System.ServiceModel.EndpointAddress(new ZenbeRel.User.WIN.Client.Properties.Settings().OmniGeneralAddress);
 				client_AService = new OmniGeneralService.OmniGeneralClient(binding2, addresses);
 
 

@@ -11,18 +11,6 @@ namespace ZenbeRel.User.WIN.Client.OmniGeneralService {
         public OmniGeneralClient() {
         }
         
-        public OmniGeneralClient(string endpointConfigurationName) : 
-                base(endpointConfigurationName) {
-        }
-        
-        public OmniGeneralClient(string endpointConfigurationName, string remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
-        public OmniGeneralClient(string endpointConfigurationName, System.ServiceModel.EndpointAddress remoteAddress) : 
-                base(endpointConfigurationName, remoteAddress) {
-        }
-        
         public OmniGeneralClient(System.ServiceModel.Channels.Binding binding, System.ServiceModel.EndpointAddress remoteAddress) : 
                 base(binding, remoteAddress) {
         }

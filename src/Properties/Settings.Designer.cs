@@ -82,5 +82,14 @@ namespace ZenbeRel.User.WIN.Client.Properties {
                 return ((string)(this["Lock"]));
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        [global::System.Configuration.DefaultSettingValueAttribute("https://www.vendor-services.example/WCFServices/OmniGeneral.svc")]
+        public string OmniGeneralAddress {
+            get {
+                return ((string)(this["OmniGeneralAddress"]));
+            }
+        }
     }
 }
