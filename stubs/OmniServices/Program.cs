@@ -17,9 +17,7 @@ XNamespace s = "http://www.w3.org/2003/05/soap-envelope", a = "http://www.w3.org
     t = "http://schemas.xmlsoap.org/ws/2005/02/trust", c = "http://schemas.xmlsoap.org/ws/2005/02/sc",
     tem = "http://tempuri.org/", arr = "http://schemas.microsoft.com/2003/10/Serialization/Arrays";
 
-var builder = WebApplication.CreateBuilder();
-builder.WebHost.UseUrls(builder.Configuration["urls"] ?? "https://localhost:5443");
-var app = builder.Build();
+var app = WebApplication.Create();
 
 app.MapPost("/WCFServices/{service}", async (HttpContext ctx) =>
 {
@@ -72,7 +70,7 @@ app.MapPost("/WCFServices/{service}", async (HttpContext ctx) =>
     return Results.Text(envelope.ToString(SaveOptions.DisableFormatting), "application/soap+xml; charset=utf-8");
 });
 
-app.Run();
+app.Run("https://localhost:5443");
 
 string Encrypt(string text)
 {
