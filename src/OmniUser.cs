@@ -118,6 +118,7 @@ namespace ZenbeRel.User.WIN.Client
 				RegistryKey reg;
 				reg = Registry.CurrentUser.OpenSubKey(m_key);
 				bPassport = reg.GetValue("") as byte[];
+				reg.Close();
 				if (bPassport != null && bPassport.Length > 0)
 				{
 					sPassport = encoding.GetString(bPassport);
@@ -230,7 +231,7 @@ namespace ZenbeRel.User.WIN.Client
 				Errors.Add(ex.Message);
 
 				ErrorCodes.Add(-2);
-				return ret;
+				return null;
 			}
 
 			////////////////  Finish  HTTPS with TransportWithMessageCredential Options  /////////////
@@ -255,7 +256,7 @@ namespace ZenbeRel.User.WIN.Client
 				Errors.Add(ex.Message);
 
 				ErrorCodes.Add(-4);
-				return ret;
+				return null;
 			}
 			return ret;
 		}

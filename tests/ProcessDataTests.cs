@@ -52,6 +52,17 @@ namespace ZenbeRel.User.WIN.Client.Tests
 		}
 
 		[Fact]
+		public void UserServiceCallFailingGivesNullAndError4()
+		{
+			// The answer echoes the login twice: past the client's 64 KB message quota, the call throws.
+			using (OmniUser user = new OmniUser(3, "abcdefgh", "12345678"))
+			{
+				Assert.Null(user.ProcessData(new string('a', 40000), 2));
+				Assert.Contains(-4, user.ErrorCodes);
+			}
+		}
+
+		[Fact]
 		public void VersionBelowTheLowestServedAsksForAnUpdate()
 		{
 			using (OmniUser user = new OmniUser(2, "abcdefgh", "12345678"))
