@@ -13,11 +13,11 @@ namespace ZenbeRel.User.WIN.Client
 	public class OmniUser:IOmniUser,IDisposable 
 	{
 		public OmniUser() {     }
-		public OmniUser(Int32 version, string s1, string s2)
+		public OmniUser(Int32 version, string key, string iv)
 		{
 			_version = version;
-			_key = s1;
-			_piv = s2;
+			_key = key;
+			_iv = iv;
 		}
 
 		#region IDisposable Implementation
@@ -48,7 +48,7 @@ namespace ZenbeRel.User.WIN.Client
 		Int32 _version = -1;
 
 		string _key;
-		string _piv;
+		string _iv;
 
 		public IList<string> Errors { get; private set; }
 		public IList<Int32> ErrorCodes { get; private set; }
@@ -88,12 +88,12 @@ namespace ZenbeRel.User.WIN.Client
 		string decryptIt(string toDecrypt)
 		{
 			byte[] data = Convert.FromBase64String(toDecrypt);
-			byte[] _key = System.Text.Encoding.ASCII.GetBytes(this._key);
-			byte[] _piv = System.Text.Encoding.ASCII.GetBytes(this._piv);
+			byte[] key = System.Text.Encoding.ASCII.GetBytes(_key);
+			byte[] iv = System.Text.Encoding.ASCII.GetBytes(_iv);
 
 			MemoryStream mStream = new MemoryStream(data.Length);
 			DESCryptoServiceProvider cryptoProvider = new DESCryptoServiceProvider();
-			CryptoStream cs = new CryptoStream(mStream, cryptoProvider.CreateDecryptor(_key, _piv), CryptoStreamMode.Read);
+			CryptoStream cs = new CryptoStream(mStream, cryptoProvider.CreateDecryptor(key, iv), CryptoStreamMode.Read);
 
 			mStream.Write(data, 0, data.Length);
 			mStream.Position = 0;
