@@ -4,6 +4,6 @@ namespace ZenbeRel.User.WIN.Client
 {
 	public interface IOmniUser : IDisposable
 	{
-		string[] ProcessData(string l, int mode);
+		string[] ProcessData(string login, int mode);
 	}
 }

@@ -137,7 +137,7 @@ namespace ZenbeRel.User.WIN.Client
 		}
 
 
-		string[] getAdressPoint(string l, string passport)
+		string[] getAdressPoint(string login, string passport)
 		{
 			string[] ret = null;
 			OmniGeneralService.OmniGeneralClient client_AService = null;
@@ -160,7 +160,7 @@ namespace ZenbeRel.User.WIN.Client
 				client_AService = new OmniGeneralService.OmniGeneralClient(binding2, addresses);
 
 
-				client_AService.ClientCredentials.UserName.UserName = l;
+				client_AService.ClientCredentials.UserName.UserName = login;
 				client_AService.ClientCredentials.UserName.Password = passport;
 
 				client_AService.Open();
@@ -198,13 +198,13 @@ namespace ZenbeRel.User.WIN.Client
 			return ret;
 		}
 
-		public string[] ProcessData(string l, int mode)
+		public string[] ProcessData(string login, int mode)
 		{
 			string[] ret = null;
 			string passport = getPassport();
 			OmniUserServiceClient client_SebenService = null;
 
-			ret = getAdressPoint(l, passport);
+			ret = getAdressPoint(login, passport);
 
 			if (ret == null || ret.Count() != 1)
 				return ret;
@@ -222,7 +222,7 @@ namespace ZenbeRel.User.WIN.Client
 				address = new System.ServiceModel.EndpointAddress(ret[0]);
 				client_SebenService = new OmniUserServiceClient(binding, address);
 
-				client_SebenService.ClientCredentials.UserName.UserName = l;
+				client_SebenService.ClientCredentials.UserName.UserName = login;
 				client_SebenService.ClientCredentials.UserName.Password = passport;
 
 			}
@@ -245,7 +245,7 @@ namespace ZenbeRel.User.WIN.Client
 			try
 			{
 				client_SebenService.Open();
-				ret = client_SebenService.ProcessData(l, passport, mode);
+				ret = client_SebenService.ProcessData(login, passport, mode);
 				if (client_SebenService.State == CommunicationState.Opened)
 				{
 					client_SebenService.Close();
