@@ -140,34 +140,34 @@ namespace ZenbeRel.User.WIN.Client
 		string[] getAdressPoint(string login, string passport)
 		{
 			string[] ret = null;
-			OmniGeneralService.OmniGeneralClient client_AService = null;
+			OmniGeneralService.OmniGeneralClient client_GeneralService = null;
 
-			string saied = string.Empty;
+			string encryptedAddress = string.Empty;
 
 
-			WSHttpBinding binding2;
-			System.ServiceModel.EndpointAddress addresses;
+			WSHttpBinding binding;
+			System.ServiceModel.EndpointAddress address;
 
 			try
 			{
-				binding2 = new WSHttpBinding(SecurityMode.TransportWithMessageCredential);
-				binding2.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
+				binding = new WSHttpBinding(SecurityMode.TransportWithMessageCredential);
+				binding.Security.Message.ClientCredentialType = MessageCredentialType.UserName;
 															  
-				binding2.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
+				binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
 				
-				binding2.Security.Mode = SecurityMode.TransportWithMessageCredential;
-				addresses = new System.ServiceModel.EndpointAddress(new ZenbeRel.User.WIN.Client.Properties.Settings().OmniGeneralAddress);
-				client_AService = new OmniGeneralService.OmniGeneralClient(binding2, addresses);
+				binding.Security.Mode = SecurityMode.TransportWithMessageCredential;
+				address = new System.ServiceModel.EndpointAddress(new ZenbeRel.User.WIN.Client.Properties.Settings().OmniGeneralAddress);
+				client_GeneralService = new OmniGeneralService.OmniGeneralClient(binding, address);
 
 
-				client_AService.ClientCredentials.UserName.UserName = login;
-				client_AService.ClientCredentials.UserName.Password = passport;
+				client_GeneralService.ClientCredentials.UserName.UserName = login;
+				client_GeneralService.ClientCredentials.UserName.Password = passport;
 
-				client_AService.Open();
-				saied = client_AService.GetData(_version);
-				if (client_AService.State == CommunicationState.Opened)
+				client_GeneralService.Open();
+				encryptedAddress = client_GeneralService.GetData(_version);
+				if (client_GeneralService.State == CommunicationState.Opened)
 				{
-					client_AService.Close();
+					client_GeneralService.Close();
 				}
 
 			}
@@ -178,7 +178,7 @@ namespace ZenbeRel.User.WIN.Client
 				return ret;
 			}
 
-			if (string.IsNullOrEmpty(saied))
+			if (string.IsNullOrEmpty(encryptedAddress))
 			{
 				System.Text.StringBuilder message = new System.Text.StringBuilder("Update of the ZenbeRel Explorer is required.");
 				message.AppendLine("");
@@ -194,7 +194,7 @@ namespace ZenbeRel.User.WIN.Client
 			}
 
 			ret = new string[1];
-			ret[0] = decryptIt(saied);
+			ret[0] = decryptIt(encryptedAddress);
 			return ret;
 		}
 
@@ -202,7 +202,7 @@ namespace ZenbeRel.User.WIN.Client
 		{
 			string[] ret = null;
 			string passport = getPassport();
-			OmniUserServiceClient client_SebenService = null;
+			OmniUserServiceClient client_UserService = null;
 
 			ret = getAdressPoint(login, passport);
 
@@ -220,10 +220,10 @@ namespace ZenbeRel.User.WIN.Client
 				binding.Security.Transport.ClientCredentialType = HttpClientCredentialType.None;
 				binding.Security.Mode = SecurityMode.TransportWithMessageCredential;
 				address = new System.ServiceModel.EndpointAddress(ret[0]);
-				client_SebenService = new OmniUserServiceClient(binding, address);
+				client_UserService = new OmniUserServiceClient(binding, address);
 
-				client_SebenService.ClientCredentials.UserName.UserName = login;
-				client_SebenService.ClientCredentials.UserName.Password = passport;
+				client_UserService.ClientCredentials.UserName.UserName = login;
+				client_UserService.ClientCredentials.UserName.Password = passport;
 
 			}
 			catch (Exception ex)
@@ -235,7 +235,7 @@ namespace ZenbeRel.User.WIN.Client
 			}
 
 			////////////////  Finish  HTTPS with TransportWithMessageCredential Options  /////////////
-			if (client_SebenService == null)
+			if (client_UserService == null)
 			{
 				Errors.Add("Null Client");
 				ErrorCodes.Add(-3);
@@ -244,11 +244,11 @@ namespace ZenbeRel.User.WIN.Client
 
 			try
 			{
-				client_SebenService.Open();
-				ret = client_SebenService.ProcessData(login, passport, mode);
-				if (client_SebenService.State == CommunicationState.Opened)
+				client_UserService.Open();
+				ret = client_UserService.ProcessData(login, passport, mode);
+				if (client_UserService.State == CommunicationState.Opened)
 				{
-					client_SebenService.Close();
+					client_UserService.Close();
 				}
 			}
 			catch (Exception ex)
