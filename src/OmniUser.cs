@@ -116,7 +116,7 @@ namespace ZenbeRel.User.WIN.Client
 			try
 			{
 				RegistryKey reg;
-				reg = Registry.CurrentUser.OpenSubKey(m_key);
+				reg = Registry.CurrentUser.OpenSubKey(m_passportKey);
 				bPassport = reg.GetValue("") as byte[];
 				reg.Close();
 				if (bPassport != null && bPassport.Length > 0)
@@ -269,7 +269,7 @@ namespace ZenbeRel.User.WIN.Client
 		}
 		#region Account Information
 
-		const string m_key = @"Software\ZenbeRel, Inc\Passport\";
+		const string m_passportKey = @"Software\ZenbeRel, Inc\Passport\";
 
 		#endregion
 	}
